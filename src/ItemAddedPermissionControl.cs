@@ -35,9 +35,9 @@ namespace ItemAddedEventHandler
             SPFieldUserValue userValue = new SPFieldUserValue(web, assignedTo);
             SPUser ownerUser = userValue.User;
 
-            item.BreakRoleInheritance(true);
             SPRoleAssignment newRoleAssignment = new SPRoleAssignment(ownerUser.LoginName, ownerUser.Email, ownerUser.Name, ownerUser.Name);
             newRoleAssignment.RoleDefinitionBindings.Add(web.RoleDefinitions["Contribute"]);
+            item.BreakRoleInheritance(true);
             
             foreach (SPRoleAssignment roleAssignment in item.RoleAssignments)
             { 
